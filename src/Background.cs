@@ -16,7 +16,7 @@ public class Background : MonoBehaviour
         // Scales with Manager.multiplier, so the background halts when that is 0 at game over.
         float change = Time.deltaTime * SPEED * Manager.multiplier;
 
-        Vector3 vec = new Vector3(change, 0, 0);      
+        Vector3 vec = new Vector3(-change, 0, 0);      
         vec = Vector3.ClampMagnitude(vec, change);
         transform.Translate(vec);
 
