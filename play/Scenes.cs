@@ -25,16 +25,16 @@ public static class Scenes
         Put("Main Camera").AddComponent<Manager>();
         // Templates stand apart from the play area; the manager turns them off and clones them at x 11.
         WithBox<Bat>("Bat", 1, 1);
-        WithBox<Spider>("Spider", 1, 1);
+        WithBox<Spider>("Spider", 1, 3.6f);
         WithBox<Shelf>("Shelf", 2, 1);
         WithBox<BookPile>("BookPile", 1, 1);
         WithBox<Scroll>("Scroll", 1, 1);
         WithBox<SpellComponent>("RedPotion", 1, 1);
         WithBox<SpellComponent>("GreenPotion", 1, 1);
         WithBox<SpellComponent>("PurplePotion", 1, 1);
-        // The hero stands on the floor left of centre; 2 units tall, so a shelf at y -2.4 hits it
-        // standing but passes under it at the top of its 3-unit jump, and a spider parked 3 units
-        // above misses it until it jumps.
+        // The hero stands on the floor left of centre, 2 units tall: a shelf at y -2.4 hits it standing
+        // but passes under the top of its 3-unit jump. A spider parks 3 units above it, just out of
+        // reach of its 3.6-unit box; the hero rises faster than the spider follows, so a jump meets it.
         Transform hero = WithBox<Sbadatix>("Sbadatix", 1, 2).transform;
         hero.parent = Put("SbadaParent", -5, -2).transform;
         hero.localPosition = Vector3.zero;

@@ -62,16 +62,9 @@ namespace UnityEngine
         public float g;
         public float b;
 
-        public Color(float r, float g, float b)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-        }
-
-        public static Color red => new Color(1, 0, 0);
-        public static Color green => new Color(0, 1, 0);
-        public static Color magenta => new Color(1, 0, 1);
+        public static Color red => new Color { r = 1 };
+        public static Color green => new Color { g = 1 };
+        public static Color magenta => new Color { r = 1, b = 1 };
     }
 
     public static class Mathf
