@@ -17,12 +17,12 @@ public static class Scenes
         Source("Audio Source").AddComponent<AudioChangeMenu>();
         Button("ButtonStart").AddComponent<ButtonStartScript>();
         Button("ButtonExit").AddComponent<ButtonStartScript>();
-        Put("Touch").AddComponent<Touch>();
     }
 
     static void Level()
     {
         Put("Main Camera").AddComponent<Manager>();
+        Put("Touch").AddComponent<Touch>();
         // Templates stand apart from the play area; the manager turns them off and clones them at x 11.
         WithBox<Bat>("Bat", 1, 1);
         WithBox<Spider>("Spider", 1, 3.6f);

@@ -38,7 +38,7 @@ public class Scroll : MonoBehaviour
             GameObject.Find("Image1").transform.localPosition += new Vector3(1000, 0, 0);
             // Subtracting -1000 moves the text right by 1000, the same way as the image.
             GameObject.Find("Text_Gatto1").transform.localPosition -= new Vector3(-1000, 0, 0);
-            StartCoroutine(Mammoriri1());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri1());
         }
         else if (gameObject.name == "scrollGreen")
         {
@@ -46,17 +46,17 @@ public class Scroll : MonoBehaviour
             audio2.Play();
             GameObject.Find("BGM").GetComponent<AudioLowPassFilter>().enabled = true;
             GameObject.Find("Text_Gatto2").transform.localPosition -= new Vector3(-1000, 0, 0);
-            StartCoroutine(Mammoriri2());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri2());
         }
         else if (gameObject.name == "scrollPurple")
         {
             GameObject.Find("Image3").transform.localPosition += new Vector3(1400, 0, 0);
             GameObject.Find("Text_Gatto3").transform.localPosition -= new Vector3(-1000, 0, 0);
-            StartCoroutine(Mammoriri3());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri3());
         }
 
-        // The hint coroutines run on this scroll, and destroying it stops them, so the 10-second
-        // cleanup below does not run.
+        // The hint coroutines run on the Manager, so destroying this scroll does not stop the
+        // 10-second cleanup below.
         Destroy(gameObject);
     }
 

@@ -102,12 +102,16 @@ public class GameTests
     }
 
     [Fact]
-    public void Touch_ClickLogsAndRemovesIt()
+    public void Touch_DragLogsOnceAndLeavesIt_ClickLogsAndRemovesIt()
     {
-        Load(0);
+        Load(1);
+        Type("drag Touch");
+        Assert.Equal(1, Count("You are dragging the mouse through me!"));
+        Assert.NotNull(Find("Touch"));
         Type("click Touch");
         Assert.Equal(1, Count("You clicked me!"));
         Assert.Null(Find("Touch"));
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
@@ -268,7 +272,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Scrolls_PutOffTheSpeedUpAndShowTheirHints()
+    public void Scrolls_PutOffTheSpeedUpAndShowTheirHintsFor10Seconds()
     {
         Load(1);
         Manager.redPotions = Manager.greenPotions = Manager.purplePotions = 14;
@@ -291,6 +295,9 @@ public class GameTests
         Type("click scrollPurple");
         Assert.Equal(0, Find("Image3").transform.position.x);
         Assert.Equal(0, Find("Text_Gatto3").transform.position.x);
+        Type("wait 10.1");
+        Assert.All(new[] { "Image1", "Text_Gatto1", "Text_Gatto2", "Image3", "Text_Gatto3" }, hint => Assert.Null(Find(hint)));
+        Assert.False(Find("BGM").GetComponent<AudioLowPassFilter>().enabled);
     }
 
     [Fact]
