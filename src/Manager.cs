@@ -299,7 +299,8 @@ public class Manager : MonoBehaviour
 
         float oldMult = multiplier;
 
-        // Restores the saved multiplier after hintTime, so any speed-up made in between is undone.
+        // Restores the saved multiplier after hintTime unless the game is over by then, so any
+        // speed-up made in between is undone.
         StartCoroutine(WaitHint(oldMult));
 
     }
@@ -308,7 +309,10 @@ public class Manager : MonoBehaviour
     {
         yield return new WaitForSeconds(hintTime);
 
-        multiplier = oldMultiplier;
+        if (!gameOver)
+        {
+            multiplier = oldMultiplier;
+        }
 
         yield return null;
     }

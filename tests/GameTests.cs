@@ -306,6 +306,8 @@ public class GameTests
         LevelWith("Spider(Clone)");
         Manager.lives = 1;
         int hits = Count("[audio] Audio_Ouch plays");
+        // A scroll's hint is still waiting to set the speed back when the game ends.
+        Find("Main Camera").SendMessage("DecrementSpeed");
         Type("click Spider(Clone)");
         Assert.Equal("0", TextOf("Text_Lives"));
         Assert.Equal(hits + 1, Count("[audio] Audio_Ouch plays"));
@@ -322,6 +324,7 @@ public class GameTests
         Assert.True(hero.position.y > -2);
         Type("wait 1");
         Assert.True(hero.position.y < -3);
+        Type("wait 4");
         Assert.Equal(background, Find("Background1").transform.position.x);
 
         WaitFor("Spider(Clone)");
