@@ -38,7 +38,7 @@ public class Scroll : MonoBehaviour
             GameObject.Find("Image1").transform.localPosition += new Vector3(1000, 0, 0);
             // Subtracting -1000 moves the text right by 1000, the same way as the image.
             GameObject.Find("Text_Gatto1").transform.localPosition -= new Vector3(-1000, 0, 0);
-            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri1());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(ClearRedHint());
         }
         else if (gameObject.name == "scrollGreen")
         {
@@ -46,13 +46,13 @@ public class Scroll : MonoBehaviour
             audio2.Play();
             GameObject.Find("BGM").GetComponent<AudioLowPassFilter>().enabled = true;
             GameObject.Find("Text_Gatto2").transform.localPosition -= new Vector3(-1000, 0, 0);
-            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri2());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(ClearGreenHint());
         }
         else if (gameObject.name == "scrollPurple")
         {
             GameObject.Find("Image3").transform.localPosition += new Vector3(1400, 0, 0);
             GameObject.Find("Text_Gatto3").transform.localPosition -= new Vector3(-1000, 0, 0);
-            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(Mammoriri3());
+            GameObject.Find("Main Camera").GetComponent<Manager>().StartCoroutine(ClearPurpleHint());
         }
 
         // The hint coroutines run on the Manager, so destroying this scroll does not stop the
@@ -60,7 +60,7 @@ public class Scroll : MonoBehaviour
         Destroy(gameObject);
     }
 
-    IEnumerator Mammoriri1()
+    IEnumerator ClearRedHint()
     {
         yield return new WaitForSeconds(10);
         Destroy(GameObject.Find("Image1"));
@@ -68,7 +68,7 @@ public class Scroll : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator Mammoriri2()
+    IEnumerator ClearGreenHint()
     {
         yield return new WaitForSeconds(10);
         GameObject.Find("BGM").GetComponent<AudioLowPassFilter>().enabled = false;
@@ -76,7 +76,7 @@ public class Scroll : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator Mammoriri3()
+    IEnumerator ClearPurpleHint()
     {
         yield return new WaitForSeconds(10);
         Destroy(GameObject.Find("Image3"));
