@@ -231,7 +231,7 @@ public class Manager : MonoBehaviour
             }
 
             // Cloning an inactive template gives an inactive copy, so it has to be switched on.
-            GameObject born = Instantiate(go, startpos, Quaternion.identity) as GameObject;
+            GameObject born = Instantiate(go, startpos, Quaternion.identity);
             born.SetActive(true);
             // The spawn gap comes from maxTimeForSpawn, which only shrinks: after n speed-ups it
             // is 0.5 × 0.95^n.
@@ -297,11 +297,9 @@ public class Manager : MonoBehaviour
     {
         timeForIncSpeed += hintTime;
 
-        float oldMult = multiplier;
-
         // Restores the saved multiplier after hintTime unless the game is over by then, so any
         // speed-up made in between is undone.
-        StartCoroutine(WaitHint(oldMult));
+        StartCoroutine(WaitHint(multiplier));
 
     }
 
@@ -332,7 +330,7 @@ public class Manager : MonoBehaviour
             {
                 AudioSource audio = GameObject.Find("Audio_Meow").GetComponent<AudioSource>();
                 audio.Play();
-                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity);
                 // Scroll.OnMouseDown picks its effect from this name.
                 go.name = "scrollRed";
                 go.SetActive(true);
@@ -349,7 +347,7 @@ public class Manager : MonoBehaviour
             {
                 AudioSource audio = GameObject.Find("Audio_Meow").GetComponent<AudioSource>();
                 audio.Play();
-                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity);
                 go.name = "scrollGreen";
                 go.SetActive(true);
                 Debug.Log("GScroll has been created");
@@ -364,7 +362,7 @@ public class Manager : MonoBehaviour
             {
                 AudioSource audio = GameObject.Find("Audio_Meow").GetComponent<AudioSource>();
                 audio.Play();
-                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(scroll, new Vector3(11, 1.5f, 0), Quaternion.identity);
                 go.name = "scrollPurple";
                 go.SetActive(true);
                 Debug.Log("PScroll has been created");

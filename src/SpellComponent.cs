@@ -56,8 +56,7 @@ public class SpellComponent : MonoBehaviour
 
     IEnumerator GainAnimation()
     {
-        AudioSource sound;
-        sound = GameObject.Find("Audio_GainCompo").GetComponent<AudioSource>();
+        AudioSource sound = GameObject.Find("Audio_GainCompo").GetComponent<AudioSource>();
         sound.Play();
         // Step is sampled once, so the whole fly-off uses the frame time of its first frame.
         float step = Time.deltaTime * SPEED * Manager.multiplier;
@@ -83,8 +82,7 @@ public class SpellComponent : MonoBehaviour
     IEnumerator DeathAnimation()
     {
         destroying = true;
-        AudioSource sound;
-        sound = GameObject.Find("Audio_ShatterGlass").GetComponent<AudioSource>();
+        AudioSource sound = GameObject.Find("Audio_ShatterGlass").GetComponent<AudioSource>();
         sound.Play();
         float angle = 0;
         int frames = 0;
