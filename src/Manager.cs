@@ -373,8 +373,8 @@ public class Manager : MonoBehaviour
     void GetDamage()
     {
 
-        AudioSource audioo = GameObject.Find("Audio_Ouch").GetComponent<AudioSource>();
-        audioo.Play();
+        AudioSource audio = GameObject.Find("Audio_Ouch").GetComponent<AudioSource>();
+        audio.Play();
 
         lives--;
         GameObject.Find("Text_Lives").GetComponent<Text>().text = lives.ToString();

@@ -44,9 +44,8 @@ public class Spider : MonoBehaviour {
     }
     void DeathSound()
     {
-        AudioSource sounder;
-        sounder = GameObject.Find("Audio_CatScratch").GetComponent<AudioSource>();
-        sounder.Play();
+        AudioSource audio = GameObject.Find("Audio_CatScratch").GetComponent<AudioSource>();
+        audio.Play();
         Destroy(gameObject);
     }
     void OnDestroy()
